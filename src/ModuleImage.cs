@@ -1,0 +1,207 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Runtime.CompilerServices;
+
+using MySpecialDictionary = System.Collections.Generic.Dictionary<string, string>;
+
+/// <summary>
+/// Copy of one module's memory plus named signatures to resolve; ImageSize holds the module base
+/// address, which is added to match offsets.
+/// </summary>
+public class ModuleImage
+{
+    private nint processHandler;
+    private byte[] bytes;
+    private ulong baseAddress;
+    private readonly MySpecialDictionary patterns;
+    public nint processHandle { get => processHandler; set => processHandler = value; }
+    public byte[] ImageBytes { get => bytes; set => bytes = value; }
+    public ulong ImageSize { get => baseAddress; set => baseAddress = value; }
+    public MySpecialDictionary Symbols => patterns;
+
+    public ModuleImage(nint nint)
+    {
+        processHandle = nint;
+        patterns = [];
+    }
+
+    /// <summary>
+    /// Reloads the image and drops signatures added for a previous module; returns the
+    /// ReadProcessMemory result, which is nonzero on success.
+    /// </summary>
+    public int ProcessModule(ProcessModule nProcessHandle)
+    {
+        ImageSize = (ulong)(long)GetModuleBaseAddress(nProcessHandle);
+        ImageBytes = new byte[GetModuleMemorySize(nProcessHandle)];
+        Symbols.Clear();
+        return NativeMethods.ReadProcessMemory(processHandle, (nint)(long)ImageSize, ImageBytes, (uint)GetModuleMemorySize(nProcessHandle), out _);
+    }
+    
+    public void AddSymbol(string a, string b)
+    {
+        Symbols.Add(a, b);
+    }
+
+    public bool MatchesPatternAt(int curr, byte[] pattern)
+    {
+        if (curr + pattern.Length > ImageBytes.Length) return false;
+        for (int i = 0; i < pattern.Length; i++)
+        {
+            // Zero is the wildcard ("?" parses to 0), so a literal 0x00 in a pattern matches any
+            // byte.
+            if (pattern[i] == 0) continue;
+            if (pattern[i] != ImageBytes[curr + i]) return false;
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// Returns base plus offset of the first match, or 0 when nothing matches; time is in
+    /// milliseconds.
+    /// </summary>
+    public ulong findPattern(string pattern, out long time)
+    {
+        if (ImageBytes != null)
+        {
+            var mainForm = Stopwatch.StartNew();
+            byte[] tempArray = ParsePattern(pattern);
+            for (int i = 0; i < ImageBytes.Length; i++)
+            {
+                if (ImageBytes[i] != tempArray[0]) continue;
+                if (!MatchesPatternAt(i, tempArray)) continue;
+                // A zero base yields 0, the same value as no match.
+                if (ImageSize == 0)
+                {
+                    time = mainForm.ElapsedMilliseconds;
+                    return 0;
+                }
+                else
+                {
+                    time = mainForm.ElapsedMilliseconds;
+                    return (ImageSize + (ulong)i);
+                }
+            }
+            time = mainForm.ElapsedMilliseconds;
+        }
+        else throw new Exception("Selected module is null");
+        return 0;
+    }
+
+    /// <summary>
+    /// One pass over the image for all signatures; each keeps its lowest match, and unmatched names
+    /// map to 0.
+    /// </summary>
+    public Dictionary<string, ulong> ResolveSymbols(out long time)
+    {
+        if (ImageBytes != null)
+        {
+            var pattern = StartStopwatch();
+            var allmethods = new byte[Symbols.Count][];
+            var addresses = new ulong[Symbols.Count];
+            // Index q pairs each pattern with its Symbols entry; both loops use the same
+            // dictionary order.
+            for (int q = 0; q < Symbols.Count; q++)
+                allmethods[q] = ParsePattern(Symbols.ElementAt(q).Value);
+            for (int i = 0; i < ImageBytes.Length; i++)
+            {
+                for (int q = 0; q < allmethods.Length; q++)
+                {
+                    if (!MatchesPatternAt(i, allmethods[q])) continue;
+
+                    // The zero check keeps the first hit, as i only grows.
+                    if (ImageSize != 0 && addresses[q] == 0)
+                        addresses[q] = ImageSize + (ulong)i;
+                }
+            }
+            var dictionary = new Dictionary<string, ulong>();
+            for (int q = 0; q < allmethods.Length; q++)
+                dictionary[Symbols.ElementAt(q).Key] = addresses[q];
+            time = GetElapsedMilliseconds(pattern);
+            return dictionary;
+        }
+        else throw CreateError("Selected module is null");
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public byte[] ParsePattern(string input)
+    {
+        int i = 0;
+        string current;
+        var bytes = new List<byte>();
+        var state = new MixState(666108248u);
+        char[] separators = new char[1];
+        // These mixes feed the separator value; changing or reordering them changes how input
+        // splits.
+        state.Mix(10, 169288105u);
+        state.Mix(5, 2761629144u);
+        state.Mix(7, 1821572136u);
+        separators[0] = (char)Module1.aa<int>(1850046214 ^ (int)state.Mix(4, 1594071239u));
+        string[] bits = SplitString(input, separators);
+        state.Mix(6, 1374875589u);
+        while (i < bits.Length)
+        {
+            // Resetting per token gives every token the same radix.
+            state = new MixState(546486576u);
+            current = bits[i];
+            byte value;
+            if (!IsEqualString(current, "?"))
+            {
+                state.Mix(0, 1104397231u);
+                // Tokens invalid in that radix or above one byte throw.
+                value = ParseByte(current, Module1.aa<int>(-1209679099 ^ (int)state.Mix(1, 0u)));
+            }
+            else
+            {
+                state.Mix(0, 1104397231u);
+                value = 0;
+            }
+            state.Mix(10, 1429962945u);
+            bytes.Add(value);
+            i++;
+        }
+        state.Mix(0, 1841107161u);
+        return [.. bytes];
+    }
+
+    internal static nint GetModuleBaseAddress(ProcessModule b)
+    {
+        return b.BaseAddress;
+    }
+
+    internal static int GetModuleMemorySize(ProcessModule b)
+    {
+        return b.ModuleMemorySize;
+    }
+
+    internal static Exception CreateError(string b)
+    {
+        return new Exception(b);
+    }
+
+    internal static Stopwatch StartStopwatch()
+    {
+        return Stopwatch.StartNew();
+    }
+
+    internal static long GetElapsedMilliseconds(Stopwatch b)
+    {
+        return b.ElapsedMilliseconds;
+    }
+
+    internal static string[] SplitString(string b, char[] f)
+    {
+        return b.Split(f);
+    }
+
+    internal static bool IsEqualString(string b, string f)
+    {
+        return b == f;
+    }
+
+    internal static byte ParseByte(string b, int f)
+    {
+        return Convert.ToByte(b, f);
+    }
+}
