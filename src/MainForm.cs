@@ -8,6 +8,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using XorShiftState = MixState;
 
 /// <summary>
 /// Two worker threads share this form's fields without locking. RunScanLoop attaches to the game

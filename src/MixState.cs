@@ -69,4 +69,6 @@ internal struct MixState
 
         return StateD;
     }
+
+    internal uint UpdateState(byte t, uint v) => Mix(t, v);
 }

@@ -13,7 +13,7 @@ internal static class AppStartup
         // set afterwards.
         ApplyVisualStyles();
         ConfigureTextRendering(false);
-        RunMainForm(new RevBouncerForm());
+        RunMainForm(new MainForm());
         ExitApplication();
     }
 

@@ -2,6 +2,7 @@ using System;
 using System.CodeDom.Compiler;
 using System.ComponentModel;
 using System.Diagnostics;
+using System.Drawing;
 using System.Globalization;
 using System.Reflection;
 using System.Resources;
@@ -23,6 +24,8 @@ internal class Resources2
 
     [EditorBrowsable(EditorBrowsableState.Advanced)]
     internal static CultureInfo Culture { get => resourceCulture; set => resourceCulture = value; }
+
+    internal static Bitmap ChaseSmallIcon => (Bitmap)Manager.GetObject("ChaseSmallIcon", Culture);
 
     internal static Type ResolveType(RuntimeTypeHandle clearclassname)
     {
