@@ -72,6 +72,9 @@ public class MainForm : Form
     [DllImport("kernel32.dll", EntryPoint = "VirtualProtectEx")]
     public static extern bool VirtualProtectEx(IntPtr hProcess, IntPtr lpAddress, UIntPtr dwSize, uint flNewProtect, out uint lpflOldProtect);
 
+    [DllImport("kernel32.dll", EntryPoint = "CloseHandle")]
+    public static extern bool CloseHandle(IntPtr hObject);
+
     public static char Separator
     {
         get
@@ -104,9 +107,10 @@ public class MainForm : Form
     public void AttachToLfsProcess()
     {
         // Polls the process list until a process with the matching name is opened, or until
-        // running clears. If several processes match, each is opened and the last handle
-        // overwrites the others.
+        // running clears. If several processes match, each is opened and closed again when the next
+        // one is, so the last handle stays.
         XorShiftState state = new XorShiftState(2502631799u);
+        if (processHandle != IntPtr.Zero) CloseHandle(processHandle);
         processHandle = (IntPtr)0;
         // Reset so that a handle from a game session that has ended cannot end the loop at once.
         while (running && processHandle == IntPtr.Zero)
@@ -121,6 +125,7 @@ public class MainForm : Form
                     gameProcess = process;
                     SetText(statusLabel, "LFS catched !");
                     state.UpdateState(0, 4234073940u);
+                    if (processHandle != IntPtr.Zero) CloseHandle(processHandle);
                     processHandle = OpenProcess((uint)Module1.y<int>(-1166064904 ^ (int)state.UpdateState(6, 0u)), 1, (uint)GetProcessId(process));
                     processId = (uint)GetProcessId(process);
                 }
@@ -355,8 +360,8 @@ public class MainForm : Form
                                     {
                                         // Writes the int 1 as four bytes to restore the ignition.
                                         // A 0 written the same way cuts it.
-                                        memory.WriteMemory(ignitionAddress, 4u, ToBytes(1));
-                                        ignitionCut = false;
+                                        // A failed write leaves the cut on, to be tried again.
+                                        ignitionCut = memory.WriteMemory(ignitionAddress, 4u, ToBytes(1));
                                     }
                                 }
                                 else if (rpm > rpmLimit)
@@ -364,8 +369,7 @@ public class MainForm : Form
                                     // Stamped before the write, so the timeout counts from this
                                     // pass.
                                     cutTime = gameTime;
-                                    memory.WriteMemory(ignitionAddress, 4u, ToBytes(0));
-                                    ignitionCut = true;
+                                    ignitionCut = !memory.WriteMemory(ignitionAddress, 4u, ToBytes(0));
                                 }
                             }
                         }
@@ -602,7 +606,12 @@ public class MainForm : Form
 
     internal static void SetText(Control control, string text)
     {
-        control.Text = text;
+        // The worker threads' updates are queued to the thread that owns the control. Once its
+        // window is gone, the text is set directly.
+        if (control.IsHandleCreated && control.InvokeRequired)
+            control.BeginInvoke(new Action(() => control.Text = text));
+        else
+            control.Text = text;
     }
 
     internal static void SleepFor(int milliseconds)
@@ -949,10 +958,10 @@ public class MainForm : Form
                 state.UpdateState(11, 1135906696u);
                 state.UpdateState(10, 2609769352u);
                 MainForm.VirtualProtectEx(handle, address, (UIntPtr)size, (uint)Module1.x<int>(1204475875 ^ (int)state.UpdateState(1, 252322424u)), out oldProtect);
-                MainForm.WriteProcessMemory(handle, address, data, (UIntPtr)size, out written);
+                bool wrote = MainForm.WriteProcessMemory(handle, address, data, (UIntPtr)size, out written);
                 // Restores the protection value saved by the first call.
                 MainForm.VirtualProtectEx(handle, address, (UIntPtr)size, oldProtect, out oldProtect);
-                hasError = false;
+                hasError = !wrote;
             }
             catch
             {

@@ -69,7 +69,7 @@ public class ModuleImage
             byte[] tempArray = ParsePattern(pattern);
             for (int i = 0; i < ImageBytes.Length; i++)
             {
-                if (ImageBytes[i] != tempArray[0]) continue;
+                if (tempArray[0] != 0 && ImageBytes[i] != tempArray[0]) continue;
                 if (!MatchesPatternAt(i, tempArray)) continue;
                 // A zero base yields 0, the same value as no match.
                 if (ImageSize == 0)

@@ -1,4 +1,4 @@
-/* Stand-in for the four kernel32 calls the program imports, for Mono on Linux. A handle is the
+/* Stand-in for the five kernel32 calls the program imports, for Mono on Linux. A handle is the
  * pid itself. Memory moves through process_vm_readv and process_vm_writev. Linux cannot change
  * another process's page protection from outside, so VirtualProtectEx only succeeds. */
 #define _GNU_SOURCE
@@ -9,6 +9,12 @@
 void *OpenProcess(uint32_t access, int inherit, uint32_t pid)
 {
     return (void *)(intptr_t)pid;
+}
+
+/* A pid holds nothing open, so there is nothing to close. */
+int CloseHandle(void *handle)
+{
+    return 1;
 }
 
 /* Both callers pass the size as uint; the count is written as 32 bits, as MainForm passes it as

@@ -41,6 +41,8 @@ public class ModuleImageTests
             // The module's first page is its file's first page, mapped as it is.
             Assert.Equal(File.ReadAllBytes(module.FileName).Take(4096), image.ImageBytes.Take(4096));
             Assert.Empty(image.Symbols);
+            // A leading wildcard matches at the first byte, which is not a zero byte here.
+            Assert.Equal(image.ImageSize, image.findPattern("?", out _));
         }
         finally
         {
