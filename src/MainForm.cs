@@ -8,7 +8,6 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using XorShiftState = MixState;
 
 /// <summary>
 /// Two worker threads share this form's fields without locking. RunScanLoop attaches to the game
@@ -90,7 +89,7 @@ public class MainForm : Form
     [MethodImpl(MethodImplOptions.NoInlining)]
     public MainForm()
     {
-        XorShiftState state = new XorShiftState(4058971091u);
+        MixState state = new MixState(4058971091u);
         memory = new MainForm.ProcessMemory();
         processHandle = (IntPtr)0;
         running = true;
@@ -109,7 +108,7 @@ public class MainForm : Form
         // Polls the process list until a process with the matching name is opened, or until
         // running clears. If several processes match, each is opened and closed again when the next
         // one is, so the last handle stays.
-        XorShiftState state = new XorShiftState(2502631799u);
+        MixState state = new MixState(2502631799u);
         if (processHandle != IntPtr.Zero) CloseHandle(processHandle);
         processHandle = (IntPtr)0;
         // Reset so that a handle from a game session that has ended cannot end the loop at once.
@@ -148,11 +147,11 @@ public class MainForm : Form
     {
         // The outer loop reattaches after the game exits. The inner loop rereads the version
         // marker on every pass while the process lives.
-        XorShiftState state = default(XorShiftState);
+        MixState state = default(MixState);
         uint versionMarker;
         try
         {
-            state = new XorShiftState(790473920u);
+            state = new MixState(790473920u);
             versionMarker = 0u;
             while (running)
             {
@@ -169,7 +168,7 @@ public class MainForm : Form
                     versionMarker = ReadUInt32(memory.ReadMemory((IntPtr)Module1.aa<int>(-495962116 ^ (int)state.UpdateState(10, 3924325475u)), 4u), 0);
                     if ((int)versionMarker == Module1.ab<int>(1124045865 ^ (int)state.UpdateState(10, 1369502136u)))
                     {
-                        state = new XorShiftState(4158430188u);
+                        state = new MixState(4158430188u);
                         gameVersion = "7F";
                     }
                     else if ((int)versionMarker == Module1.ab<int>(-105770884 ^ (int)state.UpdateState(2, 2770776572u)))
@@ -184,7 +183,7 @@ public class MainForm : Form
                     {
                         gameVersion = "7F8";
                     }
-                    state = new XorShiftState(3494672049u);
+                    state = new MixState(3494672049u);
                     if (!raceActive)
                     {
                         SetText(statusLabel, "Waiting race start");
@@ -240,10 +239,10 @@ public class MainForm : Form
         IntPtr timeAddress = (IntPtr)0;
         IntPtr nameAddress;
         string version;
-        XorShiftState state;
+        MixState state;
         try
         {
-            state = new XorShiftState(461378278u);
+            state = new MixState(461378278u);
             while (running)
             {
                 if (processHandle != (IntPtr)0)
@@ -302,7 +301,7 @@ public class MainForm : Form
                             state.UpdateState(10, 1098951852u);
                             nameOffset = Module1.aa<int>(-798633068 ^ (int)state.UpdateState(1, 2336293546u));
                         }
-                        state = new XorShiftState(2890943046u);
+                        state = new MixState(2890943046u);
                         // Two steps: read a 4-byte pointer, add a fixed offset, then read the flag
                         // at the result.
                         buffer = memory.ReadMemory((IntPtr)raceFlagPointer, 4u);
@@ -384,7 +383,7 @@ public class MainForm : Form
         }
         catch (Exception ex)
         {
-            state = new XorShiftState(1174310092u);
+            state = new MixState(1174310092u);
             SetText(statusLabel, GetMessage(ex));
             // Rethrowing on a worker thread leaves the exception unhandled, and under .NET 4 that
             // ends the process.
@@ -410,7 +409,7 @@ public class MainForm : Form
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void textBox1_TextChanged(object sender, EventArgs e)
     {
-        XorShiftState state = new XorShiftState(566042197u);
+        MixState state = new MixState(566042197u);
         if (GetText(textBox1) != null)
         {
             float value;
@@ -461,7 +460,7 @@ public class MainForm : Form
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void InitializeComponent()
     {
-        XorShiftState state = new XorShiftState(640065427u);
+        MixState state = new MixState(640065427u);
         ComponentResourceManager resources = CreateResourceManager(ResolveType(typeof(MainForm).TypeHandle));
         statusLabel = CreateLabel();
         textBox1 = CreateTextBox();
@@ -950,10 +949,10 @@ public class MainForm : Form
         {
             uint oldProtect = 0;
             IntPtr written;
-            XorShiftState state;
+            MixState state;
             try
             {
-                state = new XorShiftState(4218669405u);
+                state = new MixState(4218669405u);
                 state.UpdateState(4, 863591560u);
                 state.UpdateState(11, 1135906696u);
                 state.UpdateState(10, 2609769352u);
@@ -965,7 +964,7 @@ public class MainForm : Form
             }
             catch
             {
-                state = new XorShiftState(3082558933u);
+                state = new MixState(3082558933u);
                 hasError = true;
                 // The failed write's data and address are kept for later inspection.
                 backupBytes = data;

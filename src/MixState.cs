@@ -1,6 +1,6 @@
 /// <summary>
-/// Four 32-bit words; Mix alters the word picked by t's low two bits, overwriting it when bit 7 is
-/// set, and returns the word picked by bits 2–3.
+/// Four 32-bit words; UpdateState alters the word picked by t's low two bits, overwriting it when
+/// bit 7 is set, and returns the word picked by bits 2–3.
 /// </summary>
 internal struct MixState
 {
@@ -15,7 +15,7 @@ internal struct MixState
         StateD = seed *= 557916961u;
     }
 
-    internal uint Mix(byte t, uint v)
+    internal uint UpdateState(byte t, uint v)
     {
         int ccaly;
         if ((t & 128) == 0)
@@ -69,6 +69,4 @@ internal struct MixState
 
         return StateD;
     }
-
-    internal uint UpdateState(byte t, uint v) => Mix(t, v);
 }

@@ -134,12 +134,12 @@ public class ModuleImage
         char[] separators = new char[1];
         // These mixes feed the separator value; changing or reordering them changes how input
         // splits.
-        state.Mix(10, 169288105u);
-        state.Mix(5, 2761629144u);
-        state.Mix(7, 1821572136u);
-        separators[0] = (char)Module1.aa<int>(1850046214 ^ (int)state.Mix(4, 1594071239u));
+        state.UpdateState(10, 169288105u);
+        state.UpdateState(5, 2761629144u);
+        state.UpdateState(7, 1821572136u);
+        separators[0] = (char)Module1.aa<int>(1850046214 ^ (int)state.UpdateState(4, 1594071239u));
         string[] bits = SplitString(input, separators);
-        state.Mix(6, 1374875589u);
+        state.UpdateState(6, 1374875589u);
         while (i < bits.Length)
         {
             // Resetting per token gives every token the same radix.
@@ -148,20 +148,20 @@ public class ModuleImage
             byte value;
             if (!IsEqualString(current, "?"))
             {
-                state.Mix(0, 1104397231u);
+                state.UpdateState(0, 1104397231u);
                 // Tokens invalid in that radix or above one byte throw.
-                value = ParseByte(current, Module1.aa<int>(-1209679099 ^ (int)state.Mix(1, 0u)));
+                value = ParseByte(current, Module1.aa<int>(-1209679099 ^ (int)state.UpdateState(1, 0u)));
             }
             else
             {
-                state.Mix(0, 1104397231u);
+                state.UpdateState(0, 1104397231u);
                 value = 0;
             }
-            state.Mix(10, 1429962945u);
+            state.UpdateState(10, 1429962945u);
             bytes.Add(value);
             i++;
         }
-        state.Mix(0, 1841107161u);
+        state.UpdateState(0, 1841107161u);
         return [.. bytes];
     }
 
