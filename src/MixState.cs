@@ -17,9 +17,8 @@ internal struct MixState
 
     internal uint UpdateState(byte t, uint v)
     {
-        int ccaly;
         if ((t & 128) == 0)
-            switch (ccaly = t & 3)
+            switch (t & 3)
             {
                 case 0:
                     StateA ^= v;
@@ -37,7 +36,7 @@ internal struct MixState
                     break;
             }
         else
-            switch (ccaly = t & 3)
+            switch (t & 3)
             {
                 case 0:
                     StateA = v;
@@ -55,7 +54,7 @@ internal struct MixState
                     break;
             }
 
-        switch (ccaly = t >> 2 & 3)
+        switch (t >> 2 & 3)
         {
             case 0:
                 return StateA;
