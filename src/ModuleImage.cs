@@ -4,8 +4,6 @@ using System.Diagnostics;
 using System.Linq;
 using System.Runtime.CompilerServices;
 
-using MySpecialDictionary = System.Collections.Generic.Dictionary<string, string>;
-
 /// <summary>
 /// Copy of one module's memory plus named signatures to resolve; ImageSize holds the module base
 /// address, which is added to match offsets.
@@ -15,15 +13,15 @@ public class ModuleImage
     private nint processHandler;
     private byte[] bytes;
     private ulong baseAddress;
-    private readonly MySpecialDictionary patterns;
+    private readonly Dictionary<string, string> patterns;
     public nint processHandle { get => processHandler; set => processHandler = value; }
     public byte[] ImageBytes { get => bytes; set => bytes = value; }
     public ulong ImageSize { get => baseAddress; set => baseAddress = value; }
-    public MySpecialDictionary Symbols => patterns;
+    public Dictionary<string, string> Symbols => patterns;
 
-    public ModuleImage(nint nint)
+    public ModuleImage(nint handle)
     {
-        processHandle = nint;
+        processHandle = handle;
         patterns = [];
     }
 
@@ -31,17 +29,17 @@ public class ModuleImage
     /// Reloads the image and drops signatures added for a previous module; returns the
     /// ReadProcessMemory result, which is nonzero on success.
     /// </summary>
-    public int ProcessModule(ProcessModule nProcessHandle)
+    public int ProcessModule(ProcessModule module)
     {
-        ImageSize = (ulong)(long)GetModuleBaseAddress(nProcessHandle);
-        ImageBytes = new byte[GetModuleMemorySize(nProcessHandle)];
+        ImageSize = (ulong)GetModuleBaseAddress(module);
+        ImageBytes = new byte[GetModuleMemorySize(module)];
         Symbols.Clear();
-        return NativeMethods.ReadProcessMemory(processHandle, (nint)(long)ImageSize, ImageBytes, (uint)GetModuleMemorySize(nProcessHandle), out _);
+        return NativeMethods.ReadProcessMemory(processHandle, (nint)ImageSize, ImageBytes, (uint)GetModuleMemorySize(module), out _);
     }
     
-    public void AddSymbol(string a, string b)
+    public void AddSymbol(string name, string pattern)
     {
-        Symbols.Add(a, b);
+        Symbols.Add(name, pattern);
     }
 
     public bool MatchesPatternAt(int curr, byte[] pattern)
@@ -65,25 +63,25 @@ public class ModuleImage
     {
         if (ImageBytes != null)
         {
-            var mainForm = Stopwatch.StartNew();
-            byte[] tempArray = ParsePattern(pattern);
+            var stopwatch = Stopwatch.StartNew();
+            byte[] patternBytes = ParsePattern(pattern);
             for (int i = 0; i < ImageBytes.Length; i++)
             {
-                if (tempArray[0] != 0 && ImageBytes[i] != tempArray[0]) continue;
-                if (!MatchesPatternAt(i, tempArray)) continue;
+                if (patternBytes[0] != 0 && ImageBytes[i] != patternBytes[0]) continue;
+                if (!MatchesPatternAt(i, patternBytes)) continue;
                 // A zero base yields 0, the same value as no match.
                 if (ImageSize == 0)
                 {
-                    time = mainForm.ElapsedMilliseconds;
+                    time = stopwatch.ElapsedMilliseconds;
                     return 0;
                 }
                 else
                 {
-                    time = mainForm.ElapsedMilliseconds;
+                    time = stopwatch.ElapsedMilliseconds;
                     return (ImageSize + (ulong)i);
                 }
             }
-            time = mainForm.ElapsedMilliseconds;
+            time = stopwatch.ElapsedMilliseconds;
         }
         else throw new Exception("Selected module is null");
         return 0;
@@ -97,18 +95,18 @@ public class ModuleImage
     {
         if (ImageBytes != null)
         {
-            var pattern = StartStopwatch();
-            var allmethods = new byte[Symbols.Count][];
+            var stopwatch = StartStopwatch();
+            var parsedPatterns = new byte[Symbols.Count][];
             var addresses = new ulong[Symbols.Count];
             // Index q pairs each pattern with its Symbols entry; both loops use the same
             // dictionary order.
             for (int q = 0; q < Symbols.Count; q++)
-                allmethods[q] = ParsePattern(Symbols.ElementAt(q).Value);
+                parsedPatterns[q] = ParsePattern(Symbols.ElementAt(q).Value);
             for (int i = 0; i < ImageBytes.Length; i++)
             {
-                for (int q = 0; q < allmethods.Length; q++)
+                for (int q = 0; q < parsedPatterns.Length; q++)
                 {
-                    if (!MatchesPatternAt(i, allmethods[q])) continue;
+                    if (!MatchesPatternAt(i, parsedPatterns[q])) continue;
 
                     // The zero check keeps the first hit, as i only grows.
                     if (ImageSize != 0 && addresses[q] == 0)
@@ -116,9 +114,9 @@ public class ModuleImage
                 }
             }
             var dictionary = new Dictionary<string, ulong>();
-            for (int q = 0; q < allmethods.Length; q++)
+            for (int q = 0; q < parsedPatterns.Length; q++)
                 dictionary[Symbols.ElementAt(q).Key] = addresses[q];
-            time = GetElapsedMilliseconds(pattern);
+            time = GetElapsedMilliseconds(stopwatch);
             return dictionary;
         }
         else throw CreateError("Selected module is null");
@@ -138,13 +136,13 @@ public class ModuleImage
         state.UpdateState(5, 2761629144u);
         state.UpdateState(7, 1821572136u);
         separators[0] = (char)Module1.aa<int>(1850046214 ^ (int)state.UpdateState(4, 1594071239u));
-        string[] bits = SplitString(input, separators);
+        string[] tokens = SplitString(input, separators);
         state.UpdateState(6, 1374875589u);
-        while (i < bits.Length)
+        while (i < tokens.Length)
         {
             // Resetting per token gives every token the same radix.
             state = new MixState(546486576u);
-            current = bits[i];
+            current = tokens[i];
             byte value;
             if (!IsEqualString(current, "?"))
             {
@@ -165,19 +163,19 @@ public class ModuleImage
         return [.. bytes];
     }
 
-    internal static nint GetModuleBaseAddress(ProcessModule b)
+    internal static nint GetModuleBaseAddress(ProcessModule module)
     {
-        return b.BaseAddress;
+        return module.BaseAddress;
     }
 
-    internal static int GetModuleMemorySize(ProcessModule b)
+    internal static int GetModuleMemorySize(ProcessModule module)
     {
-        return b.ModuleMemorySize;
+        return module.ModuleMemorySize;
     }
 
-    internal static Exception CreateError(string b)
+    internal static Exception CreateError(string message)
     {
-        return new Exception(b);
+        return new Exception(message);
     }
 
     internal static Stopwatch StartStopwatch()
@@ -185,23 +183,23 @@ public class ModuleImage
         return Stopwatch.StartNew();
     }
 
-    internal static long GetElapsedMilliseconds(Stopwatch b)
+    internal static long GetElapsedMilliseconds(Stopwatch stopwatch)
     {
-        return b.ElapsedMilliseconds;
+        return stopwatch.ElapsedMilliseconds;
     }
 
-    internal static string[] SplitString(string b, char[] f)
+    internal static string[] SplitString(string text, char[] separators)
     {
-        return b.Split(f);
+        return text.Split(separators);
     }
 
-    internal static bool IsEqualString(string b, string f)
+    internal static bool IsEqualString(string left, string right)
     {
-        return b == f;
+        return left == right;
     }
 
-    internal static byte ParseByte(string b, int f)
+    internal static byte ParseByte(string text, int fromBase)
     {
-        return Convert.ToByte(b, f);
+        return Convert.ToByte(text, fromBase);
     }
 }
