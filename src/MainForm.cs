@@ -40,7 +40,7 @@ public class MainForm : Form
     /// Used as an rpm band below the scaled limit. Once cut, the ignition stays off while rpm stays
     /// inside this band.
     /// </summary>
-    public float maxDelay;
+    public float rpmDrop;
     /// <summary>
     /// Longest cut, in the units of the game time value read from memory. It is compared against
     /// gameTime minus cutTime.
@@ -97,7 +97,7 @@ public class MainForm : Form
         gameVersion = "";
         // InitializeComponent sets the text box defaults before it attaches their TextChanged
         // handlers. So these values stand until the user edits a box.
-        maxDelay = Module1.y<float>(-2036639030 ^ (int)state.UpdateState(5, 1121499747u));
+        rpmDrop = Module1.y<float>(-2036639030 ^ (int)state.UpdateState(5, 1121499747u));
         delayLimit = Module1.aa<int>(1092254722 ^ (int)state.UpdateState(4, 1076016659u));
         InitializeComponent();
     }
@@ -344,18 +344,18 @@ public class MainForm : Form
                                 gameTime = ReadInt32(buffer, 0);
                                 buffer = memory.ReadMemory(limitAddress, 4u);
                                 rpmLimit = ReadSingle(buffer, 0);
-                                // The raw limit is scaled before any comparison. maxDelay is
+                                // The raw limit is scaled before any comparison. rpmDrop is
                                 // measured against this scaled value.
                                 rpmLimit *= Module1.y<float>(1627629750 ^ (int)state.UpdateState(6, 2135382302u));
                                 // Hysteresis: cut when rpm rises above the limit. Restore when rpm
-                                // falls below limit minus maxDelay, or when the cut has lasted
-                                // longer than delayLimit. With a limit of 7000 and maxDelay 500,
+                                // falls below limit minus rpmDrop, or when the cut has lasted
+                                // longer than delayLimit. With a limit of 7000 and rpmDrop 500,
                                 // the cut starts above 7000 and ends under 6500.
                                 if (ignitionCut)
                                 {
                                     // The negated test also restores the ignition when rpm reads
                                     // as NaN.
-                                    if (!(rpm >= rpmLimit - maxDelay) || gameTime - cutTime > delayLimit)
+                                    if (!(rpm >= rpmLimit - rpmDrop) || gameTime - cutTime > delayLimit)
                                     {
                                         // Writes the int 1 as four bytes to restore the ignition.
                                         // A 0 written the same way cuts it.
@@ -417,9 +417,9 @@ public class MainForm : Form
             // uses the current culture's number format.
             if (AreNotEqual(GetText(textBox1), "") && float.TryParse(GetText(textBox1), out value))
             {
-                maxDelay = value;
+                rpmDrop = value;
                 // The typed value is divided by a factor before it is stored.
-                maxDelay /= Module1.ab<float>(-1361885025 ^ (int)state.UpdateState(11, 0u));
+                rpmDrop /= Module1.ab<float>(-1361885025 ^ (int)state.UpdateState(11, 0u));
             }
         }
     }
