@@ -91,7 +91,7 @@ public class MainForm : Form
     {
         MixState state = new MixState(4058971091u);
         memory = new MainForm.ProcessMemory();
-        processHandle = (IntPtr)0;
+        processHandle = IntPtr.Zero;
         running = true;
         lastMessage = "";
         gameVersion = "";
@@ -110,7 +110,7 @@ public class MainForm : Form
         // one is, so the last handle stays.
         MixState state = new MixState(2502631799u);
         if (processHandle != IntPtr.Zero) CloseHandle(processHandle);
-        processHandle = (IntPtr)0;
+        processHandle = IntPtr.Zero;
         // Reset so that a handle from a game session that has ended cannot end the loop at once.
         while (running && processHandle == IntPtr.Zero)
         {
@@ -188,7 +188,7 @@ public class MainForm : Form
                     {
                         SetText(statusLabel, "Waiting race start");
                     }
-                    else if (processHandle != (IntPtr)0)
+                    else if (processHandle != IntPtr.Zero)
                     {
                         SetText(statusLabel, Concatenate(gameVersion, " Rev Bouncer running"));
                     }
@@ -236,7 +236,7 @@ public class MainForm : Form
         IntPtr rpmAddress;
         IntPtr limitAddress;
         IntPtr ignitionAddress;
-        IntPtr timeAddress = (IntPtr)0;
+        IntPtr timeAddress = IntPtr.Zero;
         IntPtr nameAddress;
         string version;
         MixState state;
@@ -245,7 +245,7 @@ public class MainForm : Form
             state = new MixState(461378278u);
             while (running)
             {
-                if (processHandle != (IntPtr)0)
+                if (processHandle != IntPtr.Zero)
                 {
                     // Until the scan thread has identified a version, nothing is read. The thread
                     // sleeps and tries again.
@@ -931,9 +931,9 @@ public class MainForm : Form
 
         public Label infoLabel;
 
-        public IntPtr handle = (IntPtr)0;
+        public IntPtr handle = IntPtr.Zero;
 
-        public IntPtr lastAddress = (IntPtr)0;
+        public IntPtr lastAddress = IntPtr.Zero;
 
         public void SetHandle(IntPtr processHandle)
         {
