@@ -27,14 +27,14 @@ internal class Resources2
 
     internal static Bitmap ChaseSmallIcon => (Bitmap)Manager.GetObject("ChaseSmallIcon", Culture);
 
-    internal static Type ResolveType(RuntimeTypeHandle clearclassname)
+    internal static Type ResolveType(RuntimeTypeHandle handle)
     {
-        return Type.GetTypeFromHandle(clearclassname);
+        return Type.GetTypeFromHandle(handle);
     }
 
-    internal static Assembly GetAssemblyOf(Type realLife)
+    internal static Assembly GetAssemblyOf(Type type)
     {
-        return realLife.Assembly;
+        return type.Assembly;
     }
 
     internal static ResourceManager CreateManager(string baseName, Assembly assembly)
